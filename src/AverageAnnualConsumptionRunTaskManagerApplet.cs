@@ -195,9 +195,14 @@ namespace Welririx.Billing
             Result l_Result = Result.Success;
 
             // Controls are filled only when a condition has already been assigned, typically
-            // through the TaskConfig setter.
+            // through the TaskConfig setter; a task with none starts from a new default condition.
             if (null != this.m_AverageAnnualConsumptionRunConfig)
                 l_Result += this.SetControlValues();
+            else
+            {
+                this.m_AverageAnnualConsumptionRunConfig = new AvgAnnualConsumptionRunTaskCondition();
+                l_Result += this.SetAvgAnnualConsumptionRunTaskCondition();
+            }
 
             return l_Result;
         }
