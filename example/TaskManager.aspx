@@ -1,12 +1,12 @@
+<%-- Stand-in for the framework's Task Manager: the configuration page of one task (?task=N). It
+     shows the task's applet, keeps its config while the site runs, asks it for the scheduler's
+     condition and closes it. --%>
 <%@ Page Language="C#" AutoEventWireup="true" EnableViewState="false" %>
 <%@ Import Namespace="System.Collections.Generic" %>
 <%@ Import Namespace="Welririx.Core" %>
 <%@ Import Namespace="Welririx.Core.BatchProcessing" %>
 <%@ Import Namespace="Welririx.Billing" %>
 <script runat="server">
-    // Stand-in for the framework's Task Manager: the configuration page of one task (?task=N). It
-    // shows the task's applet, keeps its config while the site runs, asks it for the scheduler's
-    // condition and closes it.
     static readonly Dictionary<int, string> s_StoredConfigs = new Dictionary<int, string>();
     AverageAnnualConsumptionRunTaskManagerApplet m_Applet = new AverageAnnualConsumptionRunTaskManagerApplet();
 
