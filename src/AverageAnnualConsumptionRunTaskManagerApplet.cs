@@ -105,7 +105,7 @@ namespace Welririx.Billing
                 // assign state value to member
                 Result l_Result = Result.Success;
 
-                l_Result = this.GetWinterAverateRunStateValue(
+                l_Result = this.GetAvgAnnualConsumptionRunStateValue(
                     AverageAnnualConsumptionRunTaskManagerApplet.m_SVAVERAGEANNUALCONSUMPTIONRUNTASKKCONDITION,
                     out this.m_AverageAnnualConsumptionRunConfig);
 
@@ -259,11 +259,11 @@ namespace Welririx.Billing
         }
 
         // <summary>
-        // GetWinterAverateRunStateValue
+        // GetAvgAnnualConsumptionRunStateValue
         // </summary>
         // <param name="p_sValueType"> state key </param>
         // <param name="p_objStateValue"></param>
-        private Result GetWinterAverateRunStateValue(
+        private Result GetAvgAnnualConsumptionRunStateValue(
             string p_sValueType,
             out AvgAnnualConsumptionRunTaskCondition p_objStateValue)
         {
@@ -307,7 +307,7 @@ namespace Welririx.Billing
             l_Result = this.GetControlValues();
 
             // get the condition state value
-            l_Result += this.GetWinterAverateRunStateValue(m_SVAVERAGEANNUALCONSUMPTIONRUNTASKKCONDITION, out m_AverageAnnualConsumptionRunConfig);
+            l_Result += this.GetAvgAnnualConsumptionRunStateValue(m_SVAVERAGEANNUALCONSUMPTIONRUNTASKKCONDITION, out m_AverageAnnualConsumptionRunConfig);
 
             if (l_Result.IsSuccess)
             {
@@ -329,7 +329,7 @@ namespace Welririx.Billing
             Result l_Result = Result.Success;
 
             // Load the condition from the state value.
-            l_Result = this.GetWinterAverateRunStateValue(
+            l_Result = this.GetAvgAnnualConsumptionRunStateValue(
                 AverageAnnualConsumptionRunTaskManagerApplet.m_SVAVERAGEANNUALCONSUMPTIONRUNTASKKCONDITION,
                 out this.m_AverageAnnualConsumptionRunConfig);
 
@@ -767,7 +767,7 @@ namespace Welririx.Billing
             Result l_Result = Result.Success;
 
             // step1: Load the parameter object.
-            l_Result = this.GetWinterAverateRunStateValue(
+            l_Result = this.GetAvgAnnualConsumptionRunStateValue(
                     AverageAnnualConsumptionRunTaskManagerApplet.m_SVAVERAGEANNUALCONSUMPTIONRUNTASKKCONDITION,
                     out this.m_AverageAnnualConsumptionRunConfig);
 
