@@ -67,7 +67,7 @@ namespace Welririx.Billing
         /// Key under which the condition object is kept in state between the XML round trip, the
         /// form and the scheduler.
         /// </summary>
-        private const string m_SVAVERAGEANNUALCONSUMPTIONRUNTASKKCONDITION = "AvgAnnualConsumptionRunTaskCondition";
+        private const string m_SVAVERAGEANNUALCONSUMPTIONRUNTASKCONDITION = "AvgAnnualConsumptionRunTaskCondition";
         /// <summary>
         /// IDs of the edit boxes; they must match the field names in the user control for
         /// GetControlValue and SetControlValueContaining to find them.
@@ -106,7 +106,7 @@ namespace Welririx.Billing
                 Result l_Result = Result.Success;
 
                 l_Result = this.GetAvgAnnualConsumptionRunStateValue(
-                    AverageAnnualConsumptionRunTaskManagerApplet.m_SVAVERAGEANNUALCONSUMPTIONRUNTASKKCONDITION,
+                    AverageAnnualConsumptionRunTaskManagerApplet.m_SVAVERAGEANNUALCONSUMPTIONRUNTASKCONDITION,
                     out this.m_AverageAnnualConsumptionRunConfig);
 
                 // A failed state lookup is swallowed here, so callers cannot tell an empty
@@ -140,7 +140,7 @@ namespace Welririx.Billing
 
                 // assign value to state value
                 this.SaveStateValue(
-                    AverageAnnualConsumptionRunTaskManagerApplet.m_SVAVERAGEANNUALCONSUMPTIONRUNTASKKCONDITION,
+                    AverageAnnualConsumptionRunTaskManagerApplet.m_SVAVERAGEANNUALCONSUMPTIONRUNTASKCONDITION,
                     this.m_AverageAnnualConsumptionRunConfig);
             }
         }
@@ -159,7 +159,7 @@ namespace Welririx.Billing
             // Drops the condition from state as well, so the next TaskConfig read returns an empty
             // string until a configuration is set again.
             base.CleanUpStateSettings ();
-            this.ClearStateValue(AverageAnnualConsumptionRunTaskManagerApplet.m_SVAVERAGEANNUALCONSUMPTIONRUNTASKKCONDITION);
+            this.ClearStateValue(AverageAnnualConsumptionRunTaskManagerApplet.m_SVAVERAGEANNUALCONSUMPTIONRUNTASKCONDITION);
         }
 
         // <summary>
@@ -247,7 +247,7 @@ namespace Welririx.Billing
 
                 // Assign value to state value
                 this.SaveStateValue(
-                    AverageAnnualConsumptionRunTaskManagerApplet.m_SVAVERAGEANNUALCONSUMPTIONRUNTASKKCONDITION,
+                    AverageAnnualConsumptionRunTaskManagerApplet.m_SVAVERAGEANNUALCONSUMPTIONRUNTASKCONDITION,
                     this.m_AverageAnnualConsumptionRunConfig);
             }
             else
@@ -307,7 +307,7 @@ namespace Welririx.Billing
             l_Result = this.GetControlValues();
 
             // get the condition state value
-            l_Result += this.GetAvgAnnualConsumptionRunStateValue(m_SVAVERAGEANNUALCONSUMPTIONRUNTASKKCONDITION, out m_AverageAnnualConsumptionRunConfig);
+            l_Result += this.GetAvgAnnualConsumptionRunStateValue(m_SVAVERAGEANNUALCONSUMPTIONRUNTASKCONDITION, out m_AverageAnnualConsumptionRunConfig);
 
             if (l_Result.IsSuccess)
             {
@@ -330,7 +330,7 @@ namespace Welririx.Billing
 
             // Load the condition from the state value.
             l_Result = this.GetAvgAnnualConsumptionRunStateValue(
-                AverageAnnualConsumptionRunTaskManagerApplet.m_SVAVERAGEANNUALCONSUMPTIONRUNTASKKCONDITION,
+                AverageAnnualConsumptionRunTaskManagerApplet.m_SVAVERAGEANNUALCONSUMPTIONRUNTASKCONDITION,
                 out this.m_AverageAnnualConsumptionRunConfig);
 
             // The same variable is reused for every box; GetFormControlValue always overwrites it,
@@ -451,7 +451,7 @@ namespace Welririx.Billing
             {
                 // Save the condition to the state value
                 this.SaveStateValue(
-                    AverageAnnualConsumptionRunTaskManagerApplet.m_SVAVERAGEANNUALCONSUMPTIONRUNTASKKCONDITION,
+                    AverageAnnualConsumptionRunTaskManagerApplet.m_SVAVERAGEANNUALCONSUMPTIONRUNTASKCONDITION,
                     m_AverageAnnualConsumptionRunConfig);
             }
             return l_Result;
@@ -768,7 +768,7 @@ namespace Welririx.Billing
 
             // step1: Load the parameter object.
             l_Result = this.GetAvgAnnualConsumptionRunStateValue(
-                    AverageAnnualConsumptionRunTaskManagerApplet.m_SVAVERAGEANNUALCONSUMPTIONRUNTASKKCONDITION,
+                    AverageAnnualConsumptionRunTaskManagerApplet.m_SVAVERAGEANNUALCONSUMPTIONRUNTASKCONDITION,
                     out this.m_AverageAnnualConsumptionRunConfig);
 
 
