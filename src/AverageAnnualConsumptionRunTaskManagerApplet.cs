@@ -103,9 +103,7 @@ namespace Welririx.Billing
                 System.IO.StringWriter sw = new System.IO.StringWriter(sb);
 
                 // assign state value to member
-                Result l_Result = Result.Success;
-
-                l_Result = this.GetAvgAnnualConsumptionRunStateValue(
+                Result l_Result = this.GetAvgAnnualConsumptionRunStateValue(
                     AverageAnnualConsumptionRunTaskManagerApplet.m_SVAVERAGEANNUALCONSUMPTIONRUNTASKCONDITION,
                     out this.m_AverageAnnualConsumptionRunConfig);
 
@@ -129,13 +127,10 @@ namespace Welririx.Billing
                 // to state, which may save null when nothing was loaded before.
                 System.Xml.Serialization.XmlSerializer ser = new System.Xml.Serialization.XmlSerializer(typeof(AvgAnnualConsumptionRunTaskCondition));
 
-                System.IO.StringReader r = null;
                 // value must not be null; Length is read before any check.
                 if (value.Length > 0)
                 {
-                    r = new System.IO.StringReader(value);
-
-                    this.m_AverageAnnualConsumptionRunConfig = (AvgAnnualConsumptionRunTaskCondition)ser.Deserialize(r);
+                    this.m_AverageAnnualConsumptionRunConfig = (AvgAnnualConsumptionRunTaskCondition)ser.Deserialize(new System.IO.StringReader(value));
                 }
 
                 // assign value to state value
@@ -299,12 +294,10 @@ namespace Welririx.Billing
            int scheduleKey,
            out object condition)
         {
-            Result l_Result = Result.Success;
-
             condition = null;
 
             // Validate input
-            l_Result = this.GetControlValues();
+            Result l_Result = this.GetControlValues();
 
             // get the condition state value
             l_Result += this.GetAvgAnnualConsumptionRunStateValue(m_SVAVERAGEANNUALCONSUMPTIONRUNTASKCONDITION, out m_AverageAnnualConsumptionRunConfig);
@@ -326,17 +319,14 @@ namespace Welririx.Billing
         // </summary>
         private Result GetControlValues()
         {
-            Result l_Result = Result.Success;
-
             // Load the condition from the state value.
-            l_Result = this.GetAvgAnnualConsumptionRunStateValue(
+            Result l_Result = this.GetAvgAnnualConsumptionRunStateValue(
                 AverageAnnualConsumptionRunTaskManagerApplet.m_SVAVERAGEANNUALCONSUMPTIONRUNTASKCONDITION,
                 out this.m_AverageAnnualConsumptionRunConfig);
 
             // The same variable is reused for every box; GetFormControlValue always overwrites it,
             // so no value leaks from one step to the next.
             string l_sControlValue = HNB.StringDefault;
-            bool l_bControlValue = HNB.BoolDefault;
 
             if (l_Result.IsSuccess && (null != m_AverageAnnualConsumptionRunConfig))
             {
@@ -764,10 +754,8 @@ namespace Welririx.Billing
         // </summary>
         private Result SetControlValues()
         {
-            Result l_Result = Result.Success;
-
             // step1: Load the parameter object.
-            l_Result = this.GetAvgAnnualConsumptionRunStateValue(
+            Result l_Result = this.GetAvgAnnualConsumptionRunStateValue(
                     AverageAnnualConsumptionRunTaskManagerApplet.m_SVAVERAGEANNUALCONSUMPTIONRUNTASKCONDITION,
                     out this.m_AverageAnnualConsumptionRunConfig);
 

@@ -51,6 +51,5 @@ namespace Welririx.Core.Business
     public static class NullDefault
     {
         public const string StringDefault = "";
-        public const bool BoolDefault = false;
     }
 }
