@@ -549,12 +549,12 @@ namespace Welririx.Billing
 
             string l_sTextValue = HNB.StringDefault;
             // Controls are found by decorated name, so plain IDs are passed in and decorated here.
-            object l_lObjectValue = this.GetControlValue(
+            object l_oControlValue = this.GetControlValue(
                 this.GetDecoratedName(p_sControlID));
 
-            if (null != l_lObjectValue)
+            if (null != l_oControlValue)
             {
-                l_sTextValue = Converter.CastToString(l_lObjectValue);
+                l_sTextValue = Converter.CastToString(l_oControlValue);
             }
             else
             {
