@@ -50,7 +50,7 @@ namespace Welririx.Billing
         {
             public const System.Int64 NULLComponent = 0;
             public const System.Int64 NOTFOUNDControl = 1;
-            public static System.Int64 FAILLoad = 2;
+            public const System.Int64 FAILLoad = 2;
         }
 
         /// <summary>
